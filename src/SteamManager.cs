@@ -1,0 +1,30 @@
+using Steamworks;
+using UnityEngine;
+
+
+/// <summary>
+/// Static instance and flags are shared by all scenes, so only one component may exist.
+/// </summary>
+[DisallowMultipleComponent]
+public class SteamManager : MonoBehaviour
+{
+    static SteamManager s_instance;
+    static bool s_EverInialized = false;
+    static SteamManager Instance
+    {
+        get
+        {
+            return s_instance;
+        }
+    }
+
+    bool m_bInitialized = false;
+    public static bool Initialized
+    {
+        get
+        {
+            // Reads through the static instance, so it needs one SteamManager to exist.
+            return Instance.m_bInitialized;
+        }
+    }
+}
