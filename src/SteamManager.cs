@@ -19,11 +19,18 @@ public class SteamManager : MonoBehaviour
     }
 
     bool m_bInitialized = false;
+
+    void Awake()
+    {
+        s_instance = this;
+        m_bInitialized = SteamAPI.Init();
+    }
+
     public static bool Initialized
     {
         get
         {
-            // Reads through the static instance, so it needs one SteamManager to exist.
+            // Reads through the static instance that Awake sets, so it needs one SteamManager to exist.
             return Instance.m_bInitialized;
         }
     }

@@ -1,0 +1,6 @@
+public enum SelectStatus
+{
+    Yes,
+    No,
+    OK
+}
