@@ -34,8 +34,9 @@ static class Host
     public static T Add<T>(string name, Transform parent = null) where T : Component
     {
         var go = new GameObject(name);
+        var component = go.AddComponent<T>();
         go.transform.SetParent(parent);
-        return go.AddComponent<T>();
+        return component;
     }
     public static string[] Shown() => GameObjManager.Instance.canvas.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
     public static GameObject Panel(string name) => GameObjManager.Instance.canvas.Cast<Transform>().Last(t => t.name == name && t.gameObject.activeSelf).gameObject;
