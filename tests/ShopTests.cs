@@ -15,6 +15,7 @@ public class ShopTests
     {
         Host.Boot();
         var shop = Host.Add<IAPController>("Shop");
+        shop.Restore();
         shop.BuyZuanshi1();
         Assert.Equal(0, Diamonds());
         IAPManager.Instance.CompletePurchaseForTest();
@@ -22,7 +23,6 @@ public class ShopTests
         shop.BuyZuanshi2();
         IAPManager.Instance.CompletePurchaseForTest();
         Assert.Equal(600, Diamonds());
-        shop.Restore();
         shop.RemoveId();
         Assert.True(Utils.AdButtonIsShow());
         IAPManager.Instance.CompletePurchaseForTest();
