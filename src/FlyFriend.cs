@@ -93,8 +93,8 @@ public class FlyFriend : MonoBehaviour
     }
     void Update()
     {
-        // Nothing runs until SetPlayer and a follow target have both been supplied.
-        if(player == null || follow.target == null)
+        // Nothing runs until SetPlayer and SetFollowTarget have both been called.
+        if(player == null || playerFollwTarget == null)
         {
             return;
         }
@@ -113,6 +113,12 @@ public class FlyFriend : MonoBehaviour
         }
         else
         {
+            // A chased enemy destroyed mid-chase leaves the follow target empty; the chase ends.
+            if (follow.target == null)
+            {
+                attackTime = 0;
+                SetFollowTarget(playerFollwTarget);
+            }
             UpdateEye(player);
         }  
     }

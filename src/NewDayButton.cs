@@ -25,13 +25,17 @@ public class NewDayButton : MonoBehaviour
 
     void Change(DataBase data)
     {
-        // Level 1 needs no earlier level. It appears on a new day if it is still unclaimed. On
-        // other days it falls through to the general check below.
+        // Level 1 needs no earlier level. On a new day it appears while unclaimed and hides once
+        // claimed. On other days it falls through to the general check below.
         if(levelNum == 1 && Utils.IsNewDay("WinLevelReward" + levelNum, false))
         {
             if(data.GetNumberValue("level" + levelNum) == 0)
             {
                 gameObject.SetActive(true);
+            }
+            else
+            {
+                gameObject.SetActive(false);
             }
         }
         else

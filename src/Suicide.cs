@@ -4,13 +4,13 @@ public class Suicide : MonoBehaviour
 {
     public void GoToSuicide()
     {
-        // The callback sets the player status to 0 when the answer is No.
+        // The callback sets the player status to 0 when the answer is OK.
         UIController.Instance.PushSelectHint("SuicideCallBack", SuicideCallBack, "确定让角色死亡么");
     }
 
     void SuicideCallBack(SelectStatus b)
     {
-        if (b == SelectStatus.No)
+        if (b == SelectStatus.OK)
         {
             GameStatus.Instance.SetPlayerStatus(0);
         }

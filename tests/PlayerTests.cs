@@ -95,6 +95,14 @@ public class PlayerTests
         farEnemy.type = TriggerEnemyType.EnemyOff;
         Host.Step();
         Assert.Same(controller.transform, friend.follow.target);
+
+        // A chased enemy destroyed mid-chase hands the companion back to the player.
+        farEnemy.type = TriggerEnemyType.EnemyOn;
+        friend.Explore();
+        Host.Step();
+        Object.Destroy(far.gameObject);
+        Host.Step();
+        Assert.Same(controller.transform, friend.follow.target);
     }
 
     [Fact]
@@ -118,15 +126,15 @@ public class PlayerTests
     }
 
     [Fact]
-    public void SuicideKillsOnNoAndKeepsThePlayerOnOK()
+    public void SuicideKillsOnOKAndKeepsThePlayerOnNo()
     {
         Host.Boot();
         var suicide = Host.Add<Suicide>("Suicide");
         suicide.GoToSuicide();
-        Host.Answer(yes: true);
+        Host.Answer(yes: false);
         Assert.Equal(1, GameStatus.Instance.GetPlayerStatus());
         suicide.GoToSuicide();
-        Host.Answer(yes: false);
+        Host.Answer(yes: true);
         Assert.Equal(0, GameStatus.Instance.GetPlayerStatus());
     }
 

@@ -78,6 +78,12 @@ public class ShopTests
         Assert.False(third.gameObject.activeSelf);
         Assert.Equal(25, Diamonds());
         Assert.False(Utils.IsNewDay("WinLevelReward3"));
+
+        // Level 1 is claimed on a new day and hides too.
+        EncryptionManager.SetDouble("level0", 1);
+        Input.mousePosition = new Vector3(540, 960, 0);
+        Host.Press(KeyCode.Mouse0);
+        Assert.False(first.gameObject.activeSelf);
     }
 
     [Fact]
