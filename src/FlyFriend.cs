@@ -9,7 +9,7 @@ public class FlyFriend : MonoBehaviour
 {
     public FollowingPlayer follow;
     private Transform player;
-    private Transform playerFollwTarget;
+    private Transform playerFollowTarget;
     public SpriteRenderer sRenderer;
     public Transform eye1;
     public Transform eye2;
@@ -52,7 +52,7 @@ public class FlyFriend : MonoBehaviour
     public void SetFollowTarget(Transform t)
     {
         follow.target = t;
-        playerFollwTarget = t;
+        playerFollowTarget = t;
     }
     /// <summary>
     /// Leaves the remembered player target unchanged, so SetFollowTarget can switch back later.
@@ -94,7 +94,7 @@ public class FlyFriend : MonoBehaviour
     void Update()
     {
         // Nothing runs until SetPlayer and SetFollowTarget have both been called.
-        if(player == null || playerFollwTarget == null)
+        if(player == null || playerFollowTarget == null)
         {
             return;
         }
@@ -108,7 +108,7 @@ public class FlyFriend : MonoBehaviour
             {
                 enemyTarget = null;
                 attackTime = 0;
-                SetFollowTarget(playerFollwTarget);
+                SetFollowTarget(playerFollowTarget);
             }
         }
         else
@@ -117,7 +117,7 @@ public class FlyFriend : MonoBehaviour
             if (follow.target == null)
             {
                 attackTime = 0;
-                SetFollowTarget(playerFollwTarget);
+                SetFollowTarget(playerFollowTarget);
             }
             UpdateEye(player);
         }  

@@ -9,7 +9,7 @@ using UnityEngine;
 public class SteamManager : MonoBehaviour
 {
     static SteamManager s_instance;
-    static bool s_EverInialized = false;
+    static bool s_EverInitialized = false;
     static SteamManager Instance
     {
         get
