@@ -44,8 +44,8 @@ public class SetLevel : MonoBehaviour
     void InitImage()
     {
         string levelStr = SelectLevelData.GetStringValue("Level");
-        Transform bg = (Transform)transform.Find("ImageBase");
-        Transform sp = (Transform)bg.Find("Image");
+        Transform bg = transform.Find("ImageBase");
+        Transform sp = bg.Find("Image");
         Image im = sp.GetComponent<Image>();
         Sprite spp = LoadObjManager.Instance.GetLoadObj<Sprite>("Textures/Level_" + levelStr);
         im.sprite = spp;
@@ -79,8 +79,8 @@ public class SetLevel : MonoBehaviour
         for (int i = 0; i < formNum; i++)
         {
             GameObject frame = GameObjManager.Instance.GetGameObj("UIPrefabs/Icon", scrollViewContent);
-            Icon friendButton = frame.GetComponent<Icon>();
-            friendButton.Reset("form" + i, changeForm);
+            Icon icon = frame.GetComponent<Icon>();
+            icon.Reset("form" + i, changeForm);
         }
         DataManager.Instance.getData("levelData").Bind(ChangeLevelData);
     }
