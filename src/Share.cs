@@ -54,8 +54,7 @@ public class Share : MonoBehaviour
     private void TakeScreenshot()
     {
         logo.SetActive(true);
-        string screenExt = null;
-        screenExt = Application.persistentDataPath + "/share.png";
+        string screenExt = Application.persistentDataPath + "/share.png";
         if (screenshotCamera != null)
         {
             screenshotCamera.gameObject.SetActive(true);
@@ -96,8 +95,7 @@ public class Share : MonoBehaviour
             {
                 screenshotCamera.gameObject.SetActive(false);
             }
-            string screenExt = null;
-            screenExt = Application.persistentDataPath + "/share.png";
+            string screenExt = Application.persistentDataPath + "/share.png";
             ShareManager.Instance.Share(LocalizationManager.Instance.GetLocalizedValue(shareStr), texture, FinishedSharing, screenExt);
             // The texture is destroyed right after handing it to Share, so Share must not need it
             // later.
